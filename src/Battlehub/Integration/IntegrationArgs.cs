@@ -1,0 +1,7 @@
+namespace Battlehub.Integration
+{
+    /// <summary>
+    /// Callback carrying integration arguments.
+    /// </summary>
+    public delegate void IntegrationHandler(IntegrationArgs args);
+}

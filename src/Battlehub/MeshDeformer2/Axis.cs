@@ -1,0 +1,12 @@
+namespace Battlehub.MeshDeformer2
+{
+    /// <summary>
+    /// Principal axis selector.
+    /// </summary>
+    public enum Axis
+    {
+        X,
+        Y,
+        Z
+    }
+}

@@ -1,0 +1,12 @@
+namespace Battlehub.SplineEditor
+{
+    /// <summary>
+    /// How neighbouring tangents are constrained.
+    /// </summary>
+    public enum ControlPointMode
+    {
+        Free,
+        Aligned,
+        Mirrored
+    }
+}
