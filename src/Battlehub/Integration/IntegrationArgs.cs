@@ -5,3 +5,13 @@ namespace Battlehub.Integration
     /// </summary>
     public delegate void IntegrationHandler(IntegrationArgs args);
 }
+
+namespace Battlehub.Integration
+{
+    /// <summary>
+    /// Arguments of an IntegrationHandler.
+    /// </summary>
+    public class IntegrationArgs
+    {
+    }
+}
