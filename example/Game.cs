@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public class Game
 {
-    public const string Commands = "play, settings, privacy, moregames, camera, horn, watch, restart, home, escape, "
+    private const string Commands = "play, settings, privacy, moregames, camera, horn, watch, restart, home, escape, "
         + "speed N, direction N, request left|right [must], wait S";
 
     public readonly TrainController train;
@@ -38,8 +38,8 @@ public class Game
     {
         Engine.Reset();
         SplineBase main = Track("Main track", 75, 150, 0);
-        DirectionChanger left = Junction(DIRECTION.LEFT, main, Track("Left branch", 40, 100, -1));
-        DirectionChanger right = Junction(DIRECTION.RIGHT, main, Track("Right branch", 70, 130, 1));
+        DirectionChanger left = Junction(DIRECTION.LEFT, Track("Left branch", 40, 100, -1));
+        DirectionChanger right = Junction(DIRECTION.RIGHT, Track("Right branch", 70, 130, 1));
 
         cars = new SplineFollow[3];
         for (int i = 0; i < cars.Length; ++i)
@@ -134,7 +134,7 @@ public class Game
         return track;
     }
 
-    private static DirectionChanger Junction(DIRECTION direction, SplineBase main, SplineBase branch)
+    private static DirectionChanger Junction(DIRECTION direction, SplineBase branch)
     {
         DirectionChanger junction = Add<DirectionChanger>(direction + " junction");
         junction.direction = direction;

@@ -194,7 +194,7 @@ public class StartTests : SceneTests
         Assert.Equal(0, game.cars[0].Speed);
         Play("wait 10");
         Assert.True(Shows(game.ui.gameplay));
-        Assert.Single(output.ToString().Split("sound: countdown").Skip(1));
+        Assert.Equal(1, output.ToString().Split("sound: countdown").Length - 1);
     }
 
     [Fact]

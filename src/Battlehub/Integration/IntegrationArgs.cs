@@ -4,10 +4,7 @@ namespace Battlehub.Integration
     /// Callback carrying integration arguments.
     /// </summary>
     public delegate void IntegrationHandler(IntegrationArgs args);
-}
 
-namespace Battlehub.Integration
-{
     /// <summary>
     /// Arguments of an IntegrationHandler.
     /// </summary>
