@@ -16,9 +16,7 @@ public class ContinueUI : MonoBehaviour
     private void OnEnable()
     {
         AdsManager.OnCompleteRewardVideo += new AdsManager.RewardVideoAction(OnCompleteRewardedVideo);
-        // Both handlers are attached to the completion event, so a completed video invokes the
-        // continue handler and the countdown restart in turn.
-        AdsManager.OnCompleteRewardVideo += new AdsManager.RewardVideoAction(OnCancelledRewardedVideo);
+        AdsManager.OnCancelRewardVideo += new AdsManager.RewardVideoAction(OnCancelledRewardedVideo);
 
         isWatchingVideo = false;
         currentCount = 2;
@@ -34,7 +32,7 @@ public class ContinueUI : MonoBehaviour
         // Removal works with new delegate instances because delegates compare equal by target and
         // method.
         AdsManager.OnCompleteRewardVideo -= new AdsManager.RewardVideoAction(OnCompleteRewardedVideo);
-        AdsManager.OnCompleteRewardVideo -= new AdsManager.RewardVideoAction(OnCancelledRewardedVideo);
+        AdsManager.OnCancelRewardVideo -= new AdsManager.RewardVideoAction(OnCancelledRewardedVideo);
         CancelInvoke();
     }
 
@@ -77,6 +75,7 @@ public class ContinueUI : MonoBehaviour
     public void OnWatchVide()
     {
         AudioManager.getInstance.PlayEffect(SOUNDEFFECT.UITAP);
+        isWatchingVideo = true;
         AdsManager.getInstance.ShowRewardedVideo();
     }
 

@@ -205,6 +205,7 @@ public class TrainController : MonoBehaviour
         {
             Cam.Spline = startPath;
             Cam.Offset = startOffset;
+            Cam.Speed = currentSpeed;
         }
 
         previousPath = startPath;
@@ -234,6 +235,7 @@ public class TrainController : MonoBehaviour
         {
             Cam.Spline = startPath;
             Cam.Offset = startOffset;
+            Cam.Speed = currentSpeed;
         }
 
         previousPath = startPath;
@@ -356,6 +358,10 @@ public class TrainController : MonoBehaviour
         {
             SplineFollow follow = m_follow[i];
             follow.Speed = 10f;
+        }
+        if (Cam != null)
+        {
+            Cam.Speed = 10f;
         }
     }
 

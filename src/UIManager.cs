@@ -35,6 +35,7 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public void ActivateView(UI type)
     {
+        CancelInvoke();
         title.gameObject.SetActive(false);
         gameOver.gameObject.SetActive(false);
         continueTimer.gameObject.SetActive(false);

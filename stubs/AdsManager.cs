@@ -19,6 +19,9 @@ public class AdsManager
 
     public delegate void RewardVideoAction();
     public static event RewardVideoAction OnCompleteRewardVideo;
+#pragma warning disable CS0067 // never raised: every video here is watched to its end
+    public static event RewardVideoAction OnCancelRewardVideo;
+#pragma warning restore CS0067
 
     public void ShowCrosspromotionalInterstitial()
     {

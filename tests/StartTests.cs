@@ -198,6 +198,18 @@ public class StartTests : SceneTests
     }
 
     [Fact]
+    public void CountdownStopsWhileTheRewardedVideoPlays()
+    {
+        AdsManager.RewardVideoAction longVideo = () => Engine.Run(6.5f);
+        AdsManager.OnCompleteRewardVideo += longVideo;
+        Lose();
+        Play("watch");
+        AdsManager.OnCompleteRewardVideo -= longVideo;
+        Play("wait 3");
+        Assert.True(Shows(game.ui.gameplay));
+    }
+
+    [Fact]
     public void RestartPlaysAgainAndHomeShowsTheTitleWithTheTrainRunning()
     {
         Lose();
