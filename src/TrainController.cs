@@ -359,6 +359,7 @@ public class TrainController : MonoBehaviour
             SplineFollow follow = m_follow[i];
             follow.Speed = 10f;
         }
+
         if (Cam != null)
         {
             Cam.Speed = 10f;
