@@ -15,8 +15,8 @@ public class ContinueUI : MonoBehaviour
 
     private void OnEnable()
     {
-        AdsManager.OnCompleteRewardVideo += new AdsManager.RewardVideoAction(OnCompleteRewardedVideo);
-        AdsManager.OnCancelRewardVideo += new AdsManager.RewardVideoAction(OnCancelledRewardedVideo);
+        AdsManager.OnCompleteRewardVideo += OnCompleteRewardedVideo;
+        AdsManager.OnCancelRewardVideo += OnCancelledRewardedVideo;
 
         isWatchingVideo = false;
         currentCount = 2;
@@ -31,8 +31,8 @@ public class ContinueUI : MonoBehaviour
     {
         // Removal works with new delegate instances because delegates compare equal by target and
         // method.
-        AdsManager.OnCompleteRewardVideo -= new AdsManager.RewardVideoAction(OnCompleteRewardedVideo);
-        AdsManager.OnCancelRewardVideo -= new AdsManager.RewardVideoAction(OnCancelledRewardedVideo);
+        AdsManager.OnCompleteRewardVideo -= OnCompleteRewardedVideo;
+        AdsManager.OnCancelRewardVideo -= OnCancelledRewardedVideo;
         CancelInvoke();
     }
 
