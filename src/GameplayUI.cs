@@ -50,31 +50,29 @@ public class GameplayUI : MonoBehaviour
     public string GetCurrentTimeString()
     {
         // Integer division already floors, e.g. 125 gives 2 and remainder 5, formatted as "02 05".
-        float count = Mathf.Floor(currentTime / 60);
-        float remaining = Mathf.RoundToInt(currentTime % 60);
-        string countText = string.Empty;
-        string remainingText = string.Empty;
-        if (count < 10)
+        float minutes = Mathf.Floor(currentTime / 60);
+        float seconds = Mathf.RoundToInt(currentTime % 60);
+        string minutesText = string.Empty;
+        string secondsText = string.Empty;
+        if (minutes < 10)
         {
-            countText = "0" + count.ToString();
+            minutesText = "0" + minutes.ToString();
         }
         else
         {
-            countText = count.ToString();
+            minutesText = minutes.ToString();
         }
 
-        if (remaining < 10)
+        if (seconds < 10)
         {
-            remainingText = "0" + Mathf.RoundToInt(remaining).ToString();
+            secondsText = "0" + Mathf.RoundToInt(seconds).ToString();
         }
         else
         {
-            remainingText = remaining.ToString();
+            secondsText = seconds.ToString();
         }
 
-        string time = countText + " " + remainingText;
-
-        return time;
+        return minutesText + " " + secondsText;
     }
 
     public void OnChangeTrainSpeed()
